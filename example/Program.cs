@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Drawing.Printing;
 
 namespace ViewPLT
@@ -21,6 +22,20 @@ namespace ViewPLT
             GlobalObjects.dcal_cvt(sx, sy, 0, 0, 1, 0, 4, 0, 0, out double vsx, out double vsy);
             GlobalObjects.dcal_cvt(ex, ey, 0, 0, 1, 0, 4, 0, 0, out double vex, out double vey);
             Console.WriteLine("view: ({0}, {1}) - ({2}, {3})", vsx, vsy, vex, vey);
+
+            //変換した線を赤いペンで画面（ビットマップ）に描く
+            using (Bitmap bmp = new Bitmap(400, 400))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                IntPtr hdc = g.GetHdc();
+                IntPtr pen = GlobalObjects.GDI.CreatePen(GlobalObjects.PenStyles.PS_SOLID, 1, GlobalObjects.GDI.RGB(255, 0, 0));
+                IntPtr old = GlobalObjects.GDI.SelectObject(hdc, pen);
+                GlobalObjects.GDI.MoveToEx(hdc, (int)vsx, (int)vsy, 0);
+                Console.WriteLine("LineTo: {0}", GlobalObjects.GDI.LineTo(hdc, (int)vex, (int)vey));
+                GlobalObjects.GDI.SelectObject(hdc, old);
+                GlobalObjects.GDI.DeleteObject(pen);
+                g.ReleaseHdc(hdc);
+            }
 
             if (args.Length > 5)
             {

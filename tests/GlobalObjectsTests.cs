@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
 using Xunit;
@@ -194,6 +195,31 @@ namespace ViewPLT.Tests
                 Assert.Equal(pp[0] == PRINTER ? PRINTER : name, doc.PrinterSettings.PrinterName);
                 Assert.Equal(kind, doc.DefaultPageSettings.PaperSize.Kind);
                 Assert.False(doc.DefaultPageSettings.Landscape);
+            }
+        }
+
+        [Fact]
+        public void GDI_DrawsWithPenOnDeviceContext()
+        {
+            int color = GlobalObjects.GDI.RGB(0x12, 0x34, 0x56);
+            Assert.Equal(0x00563412, color);
+            using (Bitmap bmp = new Bitmap(10, 10))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                IntPtr hdc = g.GetHdc();
+                IntPtr pen = GlobalObjects.GDI.CreatePen(GlobalObjects.PenStyles.PS_DASH, 1, color);
+                Assert.NotEqual(IntPtr.Zero, pen);
+                IntPtr old = GlobalObjects.GDI.SelectObject(hdc, pen);
+                Assert.NotEqual(IntPtr.Zero, old);
+                Assert.NotEqual(IntPtr.Zero, GlobalObjects.GDI.MoveToEx(hdc, 1, 1, 0));
+                Assert.True(GlobalObjects.GDI.LineTo(hdc, 8, 8));
+                Assert.NotEqual(0, GlobalObjects.GDI.Arc(hdc, 0, 0, 9, 9, 9, 5, 0, 5));
+                Assert.NotEqual(0, GlobalObjects.GDI.SetPixelV(hdc, 2, 3, color));
+                Assert.Equal((int)GlobalObjects.drawingMode.R2_COPYPEN, GlobalObjects.GDI.SetROP2(hdc, GlobalObjects.drawingMode.R2_XORPEN));
+                Assert.Equal((int)GlobalObjects.drawingMode.R2_XORPEN, GlobalObjects.GDI.SetROP2(hdc, GlobalObjects.drawingMode.R2_COPYPEN));
+                Assert.Equal(pen, GlobalObjects.GDI.SelectObject(hdc, old));
+                Assert.True(GlobalObjects.GDI.DeleteObject(pen));
+                g.ReleaseHdc(hdc);
             }
         }
     }
