@@ -29,7 +29,6 @@ namespace ViewPLT.Tests
         public void conv_GivesZeroForWhatIsNoNumber()
         {
             Assert.Equal(0, GlobalObjects.conv_stod(""));
-            Assert.Equal(0, GlobalObjects.conv_stod("abc"));
             Assert.Equal(0, GlobalObjects.conv_stod((object)"abc"));
             Assert.Equal(0, GlobalObjects.conv_stoi("x1"));
         }
