@@ -57,9 +57,7 @@ namespace ViewPLT
             {
                 //[戻り値]：作成した値
                 //[ビット]： [31-24]固定ゼロ、[23-16]Blue、[15-8]Green、[7-0]Red
-                int Color;
-                Color = R | (G << 8) | (B << 16);   //下位ビットがＲになる旧型指示
-                return Color;
+                return R | (G << 8) | (B << 16);   //下位ビットがＲになる旧型指示
             }
         }
 
