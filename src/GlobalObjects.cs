@@ -728,7 +728,7 @@ namespace ViewPLT
             return answer;  //２個の解直線はｘｄｙｄｘｅｙｅで分かる
         }
 
-        public static void p_contdrw(double xa, double yaa, double xb, double ybb,
+        public static void p_contdrw(double xa, double ya, double xb, double yb,
             double dat, int idt, double dlt, double dl,
             out double xk, out double yk, out double rd)
         {
@@ -741,16 +741,13 @@ namespace ViewPLT
             //
             //rd		角度を返す（キャラクタタレントでは文字の角度）
 
-            double ykk, dd, kaku, lsi;
+            double dd, kaku, lsi;
 
-            ykk = ybb;
-            double yy = yaa;
+            lsi = (Math.Sqrt((xa - xb) * (xa - xb) + (yb - ya) * (yb - ya)) - dlt) / 2;
 
-            lsi = (Math.Sqrt((xa - xb) * (xa - xb) + (ykk - yy) * (ykk - yy)) - dlt) / 2;
-
-            if (Math.Abs(xa - xb) > LIMIT || Math.Abs(ykk - yy) > LIMIT)
+            if (Math.Abs(xa - xb) > LIMIT || Math.Abs(yb - ya) > LIMIT)
             {
-                kaku = Math.Atan2(yy - ykk, xb - xa);
+                kaku = Math.Atan2(ya - yb, xb - xa);
             }
             else
             {
@@ -768,7 +765,7 @@ namespace ViewPLT
 
             double hypo = Math.Sqrt(dl * dl + lsi * lsi);
             xk = xa + hypo * Math.Cos(dd + kaku);
-            yk = yaa - hypo * Math.Sin(dd + kaku);
+            yk = ya - hypo * Math.Sin(dd + kaku);
             rd = kaku * 180 / Math.PI;
         }
 
