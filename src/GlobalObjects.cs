@@ -863,11 +863,10 @@ namespace ViewPLT
             int cnt1 = 1;
             for (int i = 1; i < cntp; i++)
             {
-                int j = i;
-                if ((xx[cnt1 - 1] != xx[j]) || (yy[cnt1 - 1] != yy[j]))
+                if ((xx[cnt1 - 1] != xx[i]) || (yy[cnt1 - 1] != yy[i]))
                 {
-                    xx[cnt1] = xx[j];
-                    yy[cnt1] = yy[j];
+                    xx[cnt1] = xx[i];
+                    yy[cnt1] = yy[i];
                     cnt1++;
                 }
             }
