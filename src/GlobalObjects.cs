@@ -361,27 +361,27 @@ namespace ViewPLT
             //反時計回りに正（ラジアン）を返す
 
             double angl1, angl2, ss;
-            const double kPI = 2.0 * Math.PI;
+            const double k2PI = 2.0 * Math.PI;
 
             angl1 = Math.Atan2(ya - by, xa - bx);
             angl2 = Math.Atan2(yb - by, xb - bx);
 
             if (angl1 < 0)
             {
-                angl1 += kPI;
+                angl1 += k2PI;
             }
             if (angl2 < 0)
             {
-                angl2 += kPI;
+                angl2 += k2PI;
             }
             ss = angl1 - angl2;
             if (ss < 0)
             {
-                ss += kPI;
+                ss += k2PI;
             }
-            if (ss > kPI)
+            if (ss > k2PI)
             {
-                ss -= kPI;
+                ss -= k2PI;
             }
 
             return ss;
