@@ -947,7 +947,7 @@ namespace ViewPLT
             return r1;
         }
 
-        public static void printercheck(PrintDocument printDocument1, string pname, string pkind, bool pmuki)
+        public static void printercheck(PrintDocument printDocument, string pname, string pkind, bool pmuki)
         {
             //指定のプリンタがあれば用紙サイズと向きを設定する
             bool found = false;
@@ -967,13 +967,13 @@ namespace ViewPLT
 
             if (found)
             {
-                printDocument1.PrinterSettings.PrinterName = pname;
-                foreach (PaperSize ps in printDocument1.PrinterSettings.PaperSizes)
+                printDocument.PrinterSettings.PrinterName = pname;
+                foreach (PaperSize ps in printDocument.PrinterSettings.PaperSizes)
                 {
                     if (ps.Kind.ToString() == pkind)
                     {
-                        printDocument1.DefaultPageSettings.PaperSize = ps;
-                        printDocument1.DefaultPageSettings.Landscape = pmuki;
+                        printDocument.DefaultPageSettings.PaperSize = ps;
+                        printDocument.DefaultPageSettings.Landscape = pmuki;
                         return;
                     }
                 }
